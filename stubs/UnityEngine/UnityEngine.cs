@@ -23,7 +23,6 @@ namespace UnityEngine
         public string tag;
         public List<Component> components = new();
         public Transform transform;
-        public GameObject gameObject => this;
         public string path => transform.parent == null ? name : transform.parent.gameObject.path + "/" + name;
 
         public GameObject(string name, Transform parent = null)

@@ -16,9 +16,9 @@ public class Banana : MonoBehaviour
         spellScript = GameObject.Find("Player").GetComponent<Spell>();
         text = GameObject.Find("Text").GetComponent<Text>();
         banana = gameObject;
-        text0 = GameObject.Find("Canvas/Text0").gameObject.GetComponent<Text>();
-        text1 = GameObject.Find("Canvas/Text1").gameObject.GetComponent<Text>();
-        text2 = GameObject.Find("Canvas/Text2").gameObject.GetComponent<Text>();
+        text0 = GameObject.Find("Canvas/Text0").GetComponent<Text>();
+        text1 = GameObject.Find("Canvas/Text1").GetComponent<Text>();
+        text2 = GameObject.Find("Canvas/Text2").GetComponent<Text>();
     }
 
     private void OnTriggerEnter2D(Collider2D collision)
