@@ -7,7 +7,7 @@ public class Enemy : MonoBehaviour
     public float speed;
     public GameObject script;
     private Text text;
-    private SpriteRenderer play;
+    private SpriteRenderer playerSprite;
     // Start is called before the first frame update
     void Start()
     {
@@ -16,7 +16,7 @@ public class Enemy : MonoBehaviour
         end.z = transform.position.z;
         end.x = GameObject.Find("Next").transform.position.x;
         text = GameObject.Find("Text").GetComponent<Text>();
-        play = GameObject.Find("Player").GetComponent<SpriteRenderer>();
+        playerSprite = GameObject.Find("Player").GetComponent<SpriteRenderer>();
     }
 
     // Update is called once per frame
@@ -28,7 +28,7 @@ public class Enemy : MonoBehaviour
     {
         if(other.name=="Player")
         {
-            play.enabled = false;
+            playerSprite.enabled = false;
             Object.Destroy(other);
             text.text = "<color=red>按~(`)重新开始</color>";
         }
