@@ -43,7 +43,7 @@ public class Spell : MonoBehaviour
         if (Input.anyKeyDown)
         {
             GetKeyDownCode();
-            spellRight = WhenSpell(output, real);
+            spellRight = IsSpellRight(output, real);
             if (spellRight == true && input.Length == 1 && number < (text[0].Length - 1) && number < (text[1].Length - 1) && number < (text[2].Length - 1))
             {
                 number++;
@@ -66,11 +66,11 @@ public class Spell : MonoBehaviour
             }
         }
     }
-    bool WhenSpell(string play, string[] real)
+    bool IsSpellRight(string typed, string[] real)
     {
         foreach (var a in real)
         {
-            if (play == a)
+            if (typed == a)
             {
                 return false;
             }
